@@ -21,14 +21,13 @@ namespace GarmeRel.Win10
 			}
 
 			string xml;
-			ToastNotification toast;
 			using (StreamReader streamReader = new StreamReader(xmlPath))
 			{
 				xml = streamReader.ReadToEnd();
 			}
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.LoadXml( xml );
-			toast = new ToastNotification( xmlDoc );
+			ToastNotification toast = new ToastNotification( xmlDoc );
 			ToastNotificationManager.CreateToastNotifier( "Tower" )
 									.Show( toast );
 
